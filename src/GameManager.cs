@@ -7,11 +7,11 @@ public class GameManager : MonoBehaviour
 
     void Awake()
     { 
-        // A second manager destroys its own object, but execution still continues and overwrites
-        // Instance with itself.
+        // A second manager destroys its own object and stops, so the first stays Instance.
         if (Instance != null)
         {
             Destroy(gameObject);   
+            return;
         }
 
         Instance = this;

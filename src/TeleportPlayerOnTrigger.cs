@@ -13,8 +13,8 @@ public class TeleportPlayerOnTrigger : MonoBehaviour
         {
             Transform playerTransform = other.transform;
             Vector3 currentPosition = playerTransform.position;
-            // Shifts only X by a fixed amount from the current position; Y and Z are kept.
-            Vector3 newPosition = new Vector3(currentPosition.x + teleportDistanceX, currentPosition.y, currentPosition.z);
+            // Shifts X and Y by fixed amounts from the current position; Z is kept.
+            Vector3 newPosition = new Vector3(currentPosition.x + teleportDistanceX, currentPosition.y + teleportDistanceY, currentPosition.z);
             playerTransform.position = newPosition;
         }
     }

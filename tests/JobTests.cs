@@ -22,9 +22,21 @@ public class JobTests
         return made;
     }
 
-    // Sets a serialized field as the inspector would.
-    static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    // Adds a script and sets its serialized fields as the inspector would.
+    static T Add<T>(GameObject on, params (string field, object value)[] fields) where T : Component, new()
+    {
+        var added = on.AddComponent<T>();
+        foreach (var (field, value) in fields)
+            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(added, value);
+        return added;
+    }
+
+    // Moves a collider into another, for a frame.
+    static void Enter(GameObject mover, GameObject into)
+    {
+        mover.transform.position = into.transform.position;
+        Engine.Frame();
+    }
 
     static void Play(float seconds)
     {
@@ -51,10 +63,7 @@ public class JobTests
         var player = Make("Player", 0, 0.5f);
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<Animator>();
-        var checker = player.AddComponent<IsGroundedChecker>();
-        Set(checker, "checkerPosition", player.transform);
-        Set(checker, "checkerSize", new Vector2(0.8f, 1.2f));
-        Set(checker, "groundLayer", (LayerMask)(1 << 8));
+        Add<IsGroundedChecker>(player, ("checkerPosition", player.transform), ("checkerSize", new Vector2(0.8f, 1.2f)), ("groundLayer", (LayerMask)(1 << 8)));
         player.AddComponent<PlayerBehavior>();
         player.AddComponent<PlayerAnim>();
         return player;
@@ -70,5 +79,24 @@ public class JobTests
         Hold("a", 0.5f);
         Assert.Equal(1.5, player.transform.position.x, 0.01);
         Assert.Equal(-1, player.transform.localScale.x);
+    }
+
+    [Fact]
+    public void SecondManagerDestroysItselfAndTheFirstStaysInstance()
+    {
+        var first = new GameObject("Manager").AddComponent<GameManager>();
+        var second = new GameObject("Manager").AddComponent<GameManager>();
+        Assert.Same(first, GameManager.Instance);
+        Assert.False(second.gameObject);
+    }
+
+    [Fact]
+    public void TeleportTriggerShiftsThePlayerOnXAndY()
+    {
+        var trigger = Make(x: 5, trigger: true);
+        Add<TeleportPlayerOnTrigger>(trigger, ("teleportDistanceX", 3f), ("teleportDistanceY", 2f));
+        var player = Make("Player");
+        Enter(player, trigger);
+        Assert.Equal(new Vector3(8, 2, 0), player.transform.position);
     }
 }
