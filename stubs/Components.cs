@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine's 2D components and services; it simulates no physics and draws nothing.
 namespace UnityEngine;
 
-public class SerializeField : Attribute
-{
-}
+public class SerializeField : Attribute;
 
 public class Collider2D : Component
 {

@@ -12,22 +12,20 @@ public class Object
 
     public static void Destroy(GameObject obj)
     {
-        if (Engine.objects.Remove(obj) && obj.activeSelf)
-            obj.Send("OnDisable");
+        Engine.objects.Remove(obj);
         obj.destroyed = true;
     }
 }
 
 public class GameObject : Object
 {
-    public string name, tag = "Untagged";
+    public string tag = "Untagged";
     public int layer;
     public readonly Transform transform;
     internal readonly List<Component> components = new();
 
     public GameObject(string name)
     {
-        this.name = name;
         transform = new Transform { gameObject = this };
         Engine.objects.Add(this);
     }
@@ -68,7 +66,7 @@ public class Component : Object
 
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-    // A message reaches a method by its name, whatever its access, as the engine's do.
+    // Messages find methods by name, whatever their access.
     internal void Call(string message, params object[] args) =>
         GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             ?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
@@ -80,7 +78,7 @@ public class Transform : Component
     public Quaternion rotation = Quaternion.identity;
     public Vector3 localScale = new(1, 1, 1);
 
-    public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
+    public void Translate(float x, float y, float z) => position += new Vector3(x, y, z);
 }
 
 public class MonoBehaviour : Component
@@ -120,16 +118,9 @@ public static class Engine
         }
 
         var boxes = Active<BoxCollider2D>();
-        var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-        for (int i = 0; i < boxes.Length; i++)
-        {
-            foreach (var b in boxes[(i + 1)..])
-            {
-                var a = boxes[i];
-                if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.Overlaps(b.transform.position, b.size))
-                    now.Add((a, b));
-            }
-        }
+        var now = boxes.SelectMany((a, i) => boxes.Skip(i + 1)
+            .Where(b => (a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.Overlaps(b.transform.position, b.size))
+            .Select(b => (a, b))).ToHashSet();
         var entered = now.Except(touching).ToArray();
         touching = now;
         foreach (var (a, b) in entered)
@@ -139,7 +130,7 @@ public static class Engine
         }
     }
 
-    // Empties the scene and the keyboard, and forgets what was loaded, quit or drawn.
+    // Empties the scene and the keyboard for the next run.
     public static void Clear()
     {
         objects.Clear();
@@ -149,6 +140,14 @@ public static class Engine
         InputSystem.InputAction.enabled.Clear();
         SceneManagement.SceneManager.lastLoaded = null;
         Application.quitRequested = false;
+    }
+
+    // The inspector's part: sets serialized fields, whatever their access.
+    public static T SetFields<T>(T target, params (string field, object value)[] fields)
+    {
+        foreach (var (field, value) in fields)
+            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        return target;
     }
 
     // The editor's part for a selected object.

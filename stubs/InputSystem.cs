@@ -23,7 +23,7 @@ public class InputAction
     // An axis reads the positive keys held less the negative ones; a button reads 1 while held.
     public T ReadValue<T>() => (T)(object)(float)(Held(1) - Held(-1));
 
-    int Held(int sign) => enabled.Contains(this) && bindings.Any(b => b.sign == sign && Keyboard.held.Contains(b.path)) ? 1 : 0;
+    int Held(int sign) => bindings.Any(b => b.sign == sign && Keyboard.held.Contains(b.path)) ? 1 : 0;
 
     internal void KeyDown(string path)
     {
@@ -31,9 +31,7 @@ public class InputAction
             performed?.Invoke(new CallbackContext());
     }
 
-    public struct CallbackContext
-    {
-    }
+    public struct CallbackContext;
 
     public class CompositeSyntax(List<(string path, int sign)> bindings)
     {

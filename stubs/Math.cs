@@ -33,12 +33,6 @@ public record struct Quaternion(float x, float y, float z, float w)
         a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
         a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 
-    public static Vector3 operator *(Quaternion q, Vector3 v)
-    {
-        var r = q * new Quaternion(v.x, v.y, v.z, 0) * new Quaternion(-q.x, -q.y, -q.z, q.w);
-        return new(r.x, r.y, r.z);
-    }
-
     // The engine's order: around z, then x, then y.
     public static Quaternion Euler(float x, float y, float z) => Turn(y, 0, 1, 0) * Turn(x, 1, 0, 0) * Turn(z, 0, 0, 1);
 
