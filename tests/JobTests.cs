@@ -42,9 +42,9 @@ public class JobTests
         Keyboard.Release("<Keyboard>/" + key);
     }
 
-    // A manager, a ground box on layer 8 and the player standing on it.
     GameObject ground;
 
+    // A manager, a ground box on layer 8 and the player standing on it.
     GameObject Player()
     {
         new GameObject("Manager").AddComponent<GameManager>();
