@@ -19,9 +19,9 @@ player.AddComponent<PlayerAnim>();
 player.AddComponent<TeleportAlternator>();
 GameObject door = new("Door"), wallA = new("WallA"), wallB = new("WallB");
 door.SetActive(false);
-var scoreManager = Engine.SetFields(player.AddComponent<ScoreManager>(), ("objectsToActivate", new[] { door }));
-var scoreDesative = Engine.SetFields(player.AddComponent<ScoreDesative>(), ("objectsToDeactivate", new[] { wallA }));
-var scoreDesative2 = Engine.SetFields(player.AddComponent<ScoreDesative2>(), ("objectsToDeactivate", new[] { wallB }));
+Engine.SetFields(player.AddComponent<ScoreManager>(), ("objectsToActivate", new[] { door }));
+Engine.SetFields(player.AddComponent<ScoreDesative>(), ("objectsToDeactivate", new[] { wallA }));
+Engine.SetFields(player.AddComponent<ScoreDesative2>(), ("objectsToDeactivate", new[] { wallB }));
 for (int i = 0; i < 5; i++)
 {
     Box("Ponto", 2 + i, 0.5f, true, 0.5f).tag = "Ponto";
@@ -97,7 +97,7 @@ void Show()
     Engine.Select(player);
     var (p, e, q) = (player.transform.position, end.position, end.rotation);
     Console.WriteLine($"  player ({p.x:0.00}, {p.y:0.00}) facing {(player.transform.localScale.x < 0 ? "left" : "right")}, vy {body.linearVelocity.y}; isRunning {animator.GetBool("isRunning")}, isJumping {animator.GetBool("isJumping")}; gizmo {(Gizmos.drawn?.color == Color.red ? "red" : "green")}");
-    Console.WriteLine($"  points: ScoreManager {scoreManager.score}, ScoreDesative {scoreDesative.score}, ScoreDesative2 {scoreDesative2.pontos}; Door {door.activeSelf}, WallA {wallA.activeSelf}, WallB {wallB.activeSelf}");
+    Console.WriteLine($"  Door {door.activeSelf}, WallA {wallA.activeSelf}, WallB {wallB.activeSelf}");
     Console.WriteLine($"  chicken x {chicken.transform.position.x:0.00} flipX {chicken.flipX}; patroller x {patroller.transform.position.x:0.00} flipX {patroller.flipX}");
     Console.WriteLine($"  end z {2 * Math.Atan2(q.z, q.w) * 180 / Math.PI:0}° at ({e.x:0.00}, {e.y:0.00}), message {message.activeSelf}; scene {SceneManager.lastLoaded}; quit {Application.quitRequested}");
 }

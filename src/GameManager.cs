@@ -19,6 +19,11 @@ public class GameManager : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        InputManager?.Disable();
+    }
+
     // Update is called once per frame
     void Update()
     {

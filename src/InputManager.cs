@@ -17,13 +17,17 @@ public class InputManager : MonoBehaviour
 
    public InputManager(){
         playerControls = new PlayerControls();
-        // Gameplay is enabled here and never disabled, so the actions stay live for the life of
-        // this object.
+        // Gameplay is enabled here and disabled when its GameManager is destroyed.
         playerControls.Gameplay.Enable();
 
         playerControls.Gameplay.Jump.performed += OnJumpPerformed;
         playerControls.Gameplay.Teleporte.performed += OnTeleportPerformed;
    }
+
+    public void Disable()
+    {
+        playerControls.Disable();
+    }
 
    void OnJumpPerformed(InputAction.CallbackContext context)
     {

@@ -15,9 +15,13 @@ public class PlayerBehavior : MonoBehaviour
 
     void Start()
     {
-        // Subscribed in Start so GameManager.Instance, assigned in Awake, already exists; there is
-        // no matching unsubscribe.
+        // Subscribed in Start so GameManager.Instance, assigned in Awake, already exists.
         GameManager.Instance.InputManager.OnJump += Jump;
+    }
+
+    void OnDestroy()
+    {
+        GameManager.Instance.InputManager.OnJump -= Jump;
     }
 
     // Update is called once per frame

@@ -14,6 +14,7 @@ public class Object
     {
         Engine.objects.Remove(obj);
         obj.destroyed = true;
+        obj.Send("OnDestroy");
     }
 }
 

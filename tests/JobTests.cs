@@ -91,6 +91,10 @@ public class JobTests
         ground.layer = 0;
         Hold("space");
         Assert.Equal(4, body.linearVelocity.y);
+        ground.layer = 8;
+        GameObject.Destroy(body.gameObject);
+        Hold("space");
+        Assert.Equal(4, body.linearVelocity.y);
     }
 
     [Fact]
